@@ -18,4 +18,11 @@ public class GUIDef{
 	public static int GUI_SHOWINFO				= 14;
 	public static int GUI_WAITING				= 15;
 	public static int GUI_TIPS					= 16;
+
+	// Button events that the windows hand to ProcessEvent; EVENT_OK is 1, as ShowInfoGUI's OK.
+	public static int EVENT_OK					= 1;
+	public static int EVENT_CANCEL				= 2;
+	public static int EVENT_DIAMOND				= 3;
+	public static int EVENT_WEIBO				= 4;
+	public static int EVENT_FRIENDCIRCLE		= 5;
 }
