@@ -326,7 +326,7 @@ public class GameDataManager
 		if (!DeviceInterface.GetInternetConnect()) {
 			return;
 		}
-		// point2 is worked out but only point1 is uploaded.
+		// Uploads the better of this game's and the best score (type 1) and line (type 2).
 		long point1 =0, point2 = 0;
 		if (score > topScore) {
 			point1 = score;
@@ -341,6 +341,7 @@ public class GameDataManager
 			point2 = topLine;
 		}
 		DeviceInterface.UploadPoint (point1, 1);
+		DeviceInterface.UploadPoint (point2, 2);
 	}
 	
 	public bool UploadPoint()

@@ -47,6 +47,55 @@ public static class Game {
 		Wait(settle);
 	}
 
+	// Play, then the tips window's start button once the board has faded in.
+	public static void Play() {
+		Start();
+		Click("PlayMenuButtonUp", 100);
+		Click("TipsStartButtonUp", 10);
+	}
+
+	// Sets the bottom rows of the board, top to bottom, a digit a colour and '.' empty; the rows
+	// above are emptied. Only cells that hold a cube may be given a colour.
+	public static void SetBoard(params string[] rows) {
+		GameManager gm = Control.gameManager;
+		for (int y = 0; y < GameManager.SPACEH; y++) {
+			string row = y < GameManager.SPACEH - rows.Length ? "......." : rows[y - GameManager.SPACEH + rows.Length];
+			for (int x = 0; x < GameManager.SPACEW; x++) {
+				int type = row[x] == '.' ? -1 : row[x] - '0';
+				int key = y * GameManager.SPACEH + x;
+				gm.spaceData[y, x].type = type;
+				if (type == -1 && gm.allCubeDict.ContainsKey(key)) {
+					UnityEngine.Object.Destroy(gm.allCubeDict[key].gameObject);
+					gm.allCubeDict.Remove(key);
+				} else if (type != -1) {
+					gm.allCubeDict[key].type = type;
+				}
+			}
+		}
+		Wait(1);
+	}
+
+	// The board's colours, a row a string, as SetBoard takes them.
+	public static string Row(int y) {
+		string row = "";
+		for (int x = 0; x < GameManager.SPACEW; x++) {
+			int type = Control.gameManager.spaceData[y, x].type;
+			row += type == -1 ? "." : type.ToString();
+		}
+		return row;
+	}
+
+	public static GameObject Cube(int x, int y) {
+		return Control.gameManager.allCubeDict[y * GameManager.SPACEH + x].gameObject;
+	}
+
+	// Taps the cube at board cell x, y where the camera shows it.
+	public static void ClickCube(int x, int y, int settle = 60) {
+		Vector3 p = GameObject.Find("Main Camera").camera.WorldToScreenPoint(Cube(x, y).transform.position);
+		Host.Click(p.x, Screen.height - p.y);
+		Wait(settle);
+	}
+
 	public static string Save(string file = "font3.dat") {
 		return Resource.S_DIR + file;
 	}

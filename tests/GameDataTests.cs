@@ -47,4 +47,47 @@ public class GameDataTests {
 		Assert.True(read.IsLoadGame());
 		Assert.Equal(310, read.currentScore);
 	}
+
+	[Fact]
+	public void RanksInsertInOrderShiftDownAndSkipRepeatsAndTooLow() {
+		GameDataManager data = Fresh();
+		data.ReadData();
+		foreach (long score in new long[] { 50, 30, 70, 50 }) {
+			data.SortScoreRank(score);
+		}
+		Assert.Equal(new long[] { 70, 50, 30, 0, 0, 0, 0, 0, 0, 0 }, data.scoreRank);
+		for (int line = 11; line <= 20; line++) {
+			data.SortLineRank(line);
+		}
+		data.SortLineRank(5);
+		Assert.Equal(11, data.lineRank[9]);
+		data.SortLineRank(15);
+		data.SortLineRank(25);
+		Assert.Equal(new long[] { 25, 20, 19, 18, 17, 16, 15, 14, 13, 12 }, data.lineRank);
+	}
+
+	[Fact]
+	public void AChangedValueIsRestoredFromItsHiddenCopy() {
+		GameDataManager data = Fresh();
+		data.ReadData();
+		data.SetTopScore(300);
+		data.topScore = 999999;
+		data.topLine = 77;
+		data.CheckDataSafe();
+		Assert.Equal(300, data.topScore);
+		Assert.Equal(0, data.topLine);
+	}
+
+	[Fact]
+	public void CoinsAndDiamondsStopAt99999AndStillPassTheCheck() {
+		GameDataManager data = Fresh();
+		data.ReadData();
+		data.AddCoins(99000);
+		data.AddCoins(5000);
+		data.AddDiamond(99990);
+		data.AddDiamond(50);
+		data.CheckDataSafe();
+		Assert.Equal(99999, data.GetCoinsNumber());
+		Assert.Equal(99999, data.GetDiamondNumber());
+	}
 }
