@@ -146,8 +146,7 @@ public class MainMenuScript : MonoBehaviour
         }
 
         GUI.DrawTexture(new Rect(this.logoX, this.logoY, this.logoW, this.logoH), this.logoImg);
-        // Button codes 1 to 3 match ProcessEvent; the code 4 button is set up in Init but not
-        // drawn here.
+        // Button codes 1 to 4 match ProcessEvent.
         if (GUI.Button(new Rect(this.playMenuButtonX, this.playMenuButtonY, this.menuButtonW, this.menuButtonH), string.Empty, this.playMenuButtonStyle))
         {
             this.ProcessEvent(1);
@@ -161,6 +160,11 @@ public class MainMenuScript : MonoBehaviour
         if (GUI.Button(new Rect(this.moregamesMenuButtonX, this.moregamesMenuButtonY, this.menuButtonW, this.menuButtonH), string.Empty, this.moregamesMenuButtonStyle))
         {
             this.ProcessEvent(3);
+        }
+
+        if (GUI.Button(new Rect(this.baoMenuButtonX, this.baoMenuButtonY, this.menuButtonW, this.menuButtonH), string.Empty, this.baoMenuButtonStyle))
+        {
+            this.ProcessEvent(4);
         }
     }
 

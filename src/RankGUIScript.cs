@@ -158,6 +158,9 @@ public class RankGUIScript : MonoBehaviour {
 		{
 			ProcessEvent(ClickAction.RANK_WORLD);
 		}
+		//得分榜、消行榜选项卡
+		selectIndex[0] = GUI.Toggle(new Rect(windowX+scoreButtonX, windowY+scoreButtonY, scoreButtonW, scoreButtonH), selectIndex[0], string.Empty, scoreButtonStyle);
+		selectIndex[1] = GUI.Toggle(new Rect(windowX+lineButtonX, windowY+lineButtonY, lineButtonW, lineButtonH), selectIndex[1], string.Empty, lineButtonStyle);
 
 		//打印排行
 		ShowRankInfo();
