@@ -148,7 +148,6 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
-		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int i) { return Math.Abs(i); }
 	}
 
@@ -163,11 +162,6 @@ namespace UnityEngine {
 		// The maximum is excluded.
 		public static int Range(int min, int max) {
 			return max > min ? random.Next(min, max) : min;
-		}
-
-		// The maximum is included.
-		public static float Range(float min, float max) {
-			return min + (float)random.NextDouble() * (max - min);
 		}
 	}
 }
