@@ -141,16 +141,6 @@ namespace UnityEngine {
 		public GameObject gameObject;
 
 		public Transform transform { get { return gameObject.transform; } }
-		public Renderer renderer { get { return gameObject.renderer; } }
-		public Camera camera { get { return gameObject.camera; } }
-
-		public T GetComponent<T>() where T : Component {
-			return gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type) {
-			return gameObject.GetComponent(type);
-		}
 	}
 
 	public class Transform : Component {

@@ -72,7 +72,6 @@ namespace UnityEngine {
 
 	public struct RaycastHit {
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 	}
 
@@ -95,7 +94,6 @@ namespace UnityEngine {
 					hit = true;
 					hitInfo.collider = c;
 					hitInfo.distance = t;
-					hitInfo.point = ray.origin + ray.direction * t;
 				}
 			}
 			return hit;
