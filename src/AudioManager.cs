@@ -36,7 +36,7 @@ public class AudioManager : MonoBehaviour {
     public static int SOUND_VOICE3 = 14;
 
     public bool isSoundEnable;
-    public bool isMusicEnable;
+    public bool isMusicEnable = true;
 
 	// Use this for initialization
 	void Start () 

@@ -120,6 +120,7 @@ public class Control : MonoBehaviour {
         gameDataManager.ReadData();//读取游戏数据
 
         audioManager.LoadAudio(true, gameObject);//载入声音并播放主菜单音效
+        audioManager.PlayMusic();
 
         Resource.LoadCommonImage(true);//载入一些公共图片
 

@@ -12,6 +12,7 @@ public class StartTests {
 		Assert.True(Game.Shows("MoregamesMenuButtonUp"));
 		Assert.True(File.Exists(Game.Save()));
 		Assert.Contains("no file", Game.output.ToString());
+		Assert.Single(Game.output.ToString().Split('\n'), l => l.Trim() == "audio: music");
 
 		Control.gameDataManager.SetTopScore(1234);
 		Game.Start("Main", storage);
