@@ -156,6 +156,8 @@ public class GUIManager : MonoBehaviour
 				}
 			}
 			
+			currentGUI = null;
+			
 			if (allGUI.Count > 0) {
 				IGUIBase gui = allGUI[allGUI.Count - 1];
 				gui.SetMask(false);
@@ -175,6 +177,8 @@ public class GUIManager : MonoBehaviour
 					break;
 				}
 			}
+			
+			currentGUI = null;
 			
 			if (allGUI.Count > 0) {
 				IGUIBase gui = allGUI[allGUI.Count - 1];

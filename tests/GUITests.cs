@@ -29,6 +29,16 @@ public class GUITests {
 		gui.CloseGUI(GUIDef.GUI_SHOWINFO);
 		Assert.Equal(1, gui.GetGUICount());
 		Assert.Same(question, gui.GetCurrentGUI());
+		gui.CloseGUI(question.iId);
+		Assert.Null(gui.GetCurrentGUI());
+
+		notice = new ShowInfoGUI(false, true, ShowInfoGUI.NO_INTERNET, null);
+		gui.OpenGUI(notice);
+		Game.Wait(1);
+		gui.CloseGUI(notice);
+		Game.Wait(1);
+		Assert.False(gui.IsHaveOpenGUI());
+		Assert.Null(gui.GetCurrentGUI());
 	}
 
 	[Fact]
