@@ -424,7 +424,7 @@ public class GameManager : MonoBehaviour {
 		}
 
 		if (cubeAniActionNum < 1) {
-			if (!isHasCubeDisappear && !isHasCubeLeftMove && appendLineCount > 0) {
+			if (!isHasCubeDisappear && !isHasCubeLeftMove && !isDelayLeftMoveCube && appendLineCount > 0) {
 				appendLineCount--;
 				AppendCubeLine();
 			}
@@ -518,13 +518,15 @@ public class GameManager : MonoBehaviour {
 	
 	/// <summary>
 	/// The game also ends when no cube has a same-coloured orthogonal neighbour, which means no
-	/// pair is left to clear.
+	/// pair is left to clear. An empty board plays on until new rows fill it.
 	/// </summary>
 	private void CheckGameOver2() {
 		bool gameover = true;
+		bool isEmpty = true;
 		for (int y = 0; y < SPACEH; y++) {
 			for (int x = 0; x < SPACEW; x++) {
 				if (spaceData[y, x].type != -1) {
+					isEmpty = false;
 					if (x + 1 < SPACEW && spaceData[y, x + 1].type == spaceData[y, x].type) {
 						gameover = false;
 					}
@@ -541,7 +543,7 @@ public class GameManager : MonoBehaviour {
 			}
 		}
 		
-		if (gameover) {							 
+		if (gameover && !isEmpty) {							 
 			isGameRunning = false;
 			Control.audioManager.PlaySound(AudioManager.SOUND_GAMEOVER);
 			HandlerCubeDie();
@@ -960,10 +962,11 @@ public class GameManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Taps are refused while an animation runs or while any dialog is open.
+	/// Taps are refused while an animation or the delayed column shift runs, or while any dialog
+	/// is open.
 	/// </summary>
 	private bool CanClick() {
-		if (isCubeAnimation) {
+		if (isCubeAnimation || isDelayLeftMoveCube) {
 			return false;
 		}
 		
@@ -1056,7 +1059,7 @@ public class GameManager : MonoBehaviour {
 	
 	/// <summary>
 	/// Clears the top half of the board (rows 0 to 5). The game resumes once those animations
-	/// finish.
+	/// finish, or at once when those rows are already empty.
 	/// </summary>
 	public void HandlerRelive() {
 		Logger.i("1218", "GameManager", "HandlerRelive");
@@ -1083,6 +1086,8 @@ public class GameManager : MonoBehaviour {
 			SetCubeAnimationAction(number);
 			isReliveClear = true;
 			Control.audioManager.PlaySound(AudioManager.SOUND_CLEARLINE);
+		} else {
+			isGameRunning = true;
 		}
 	}
 	

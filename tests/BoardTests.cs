@@ -33,4 +33,15 @@ public class BoardTests {
 		Assert.Equal(new Vector3(1, 1.5f, 0).ToString(), Game.Cube(4, 10).transform.position.ToString());
 		Assert.True(Control.gameManager.isGameRunning);
 	}
+
+	[Fact]
+	public void AnEmptiedBoardPlaysOnAndTheArrowFillsIt() {
+		Game.Play();
+		Game.SetBoard("00.....");
+		Game.ClickCube(0, 11, 90);
+		Assert.Equal(".......", Game.Row(11));
+		Assert.True(Control.gameManager.isGameRunning);
+		Game.Click("ArrowButtonUp", 60);
+		Assert.DoesNotContain(".", Game.Row(11));
+	}
 }

@@ -80,6 +80,19 @@ public class PlayTests {
 		Assert.Equal(20, saved.scoreRank[0]);
 		Assert.Equal(1, saved.lineRank[0]);
 	}
+
+	[Fact]
+	public void ARevivePaidInDiamondsPlaysOnWhenTheTopHalfIsAlreadyEmpty() {
+		Game.Play();
+		Game.SetBoard("0......", "0123450");
+		Game.ClickCube(0, 11, 150);
+		Assert.True(Game.Shows("ResultWindow"));
+		Control.payNumber = 30;
+		Host.SendMessage("Control", "DeviceCallback", "pay:1:30");
+		new ReliveQuestionEvent().ProcessOK();
+		Assert.Equal(20, Control.gameDataManager.GetDiamondNumber());
+		Assert.True(Control.gameManager.isGameRunning);
+	}
 }
 
 public class PauseTests {
