@@ -199,13 +199,13 @@ public class DialyRewardsScript : MonoBehaviour
 		}
 		else {
 			if (Control.gameDataManager.rewardDay != 0) {
-				// A gap of two or more normally resets the streak. Day 1 after a stored 28, 30 or
-				// 31 counts as the next day, which suggests day-of-month values across a month
+				// A gap of two or more normally resets the streak. Day 1 after a stored 28, 29, 30
+				// or 31 counts as the next day, which suggests day-of-month values across a month
 				// end.
 				if (Math.Abs (Control.gameDataManager.rewardDay - day) >= 2) {
 					if (day == 1) {
-						if (Control.gameDataManager.rewardDay == 28 || Control.gameDataManager.rewardDay == 30
-						    || Control.gameDataManager.rewardDay == 31) {
+						if (Control.gameDataManager.rewardDay == 28 || Control.gameDataManager.rewardDay == 29
+						    || Control.gameDataManager.rewardDay == 30 || Control.gameDataManager.rewardDay == 31) {
 							Control.gameDataManager.rewardDayCount ++;
 							if (Control.gameDataManager.rewardDayCount > 5) {
 								Control.gameDataManager.rewardDayCount = 1;

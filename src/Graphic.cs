@@ -9,9 +9,9 @@ public class Graphic {
 	public static float			scaleY = 1.0f;
 	
 	/// <summary>
-	/// Shared digit buffer: 10 slots, one per decimal digit.
+	/// Shared digit buffer: 19 slots, enough for every decimal digit of a long.
 	/// </summary>
-	private static long[]		number = new long[10];
+	private static long[]		number = new long[19];
 	private static int[]		n = new int[2];
 	
 	public static Color 		color = new Color(0,0,0,0);

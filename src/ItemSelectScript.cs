@@ -300,8 +300,8 @@ public class ItemSelectScript : MonoBehaviour
         // Gap times 1.5 per second, so the window arrives in about two thirds of a second whatever
         // the screen size.
         this.speed = (this.itemSelectWindowTargetX - this.itemSelectWindowX) * 1.5f;
-        // Bars move about two of their heights per second at scale 1.
-        this.barSpeed = this.diamondNumberBarH * Graphic.scaleX * 2f;
+        // Bars move about two of their heights per second whatever the screen size.
+        this.barSpeed = this.diamondNumberBarH * 2f;
         // Refreshes the working balance each time the screen opens, dropping any earlier unsaved
         // spending.
         this.currentCoinsNum = Control.gameDataManager.GetCoinsNumber();

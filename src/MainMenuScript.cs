@@ -177,6 +177,7 @@ public class MainMenuScript : MonoBehaviour
         Resources.UnloadAsset(this.rankMenuButtonDownImg);
         Resources.UnloadAsset(this.moregamesMenuButtonUpImg);
         Resources.UnloadAsset(this.moregamesMenuButtonDownImg);
+        Resources.UnloadAsset(this.baoMenuButtonUpImg);
         Resources.UnloadAsset(this.baoMenuButtonDownImg);
     }
 

@@ -293,6 +293,7 @@ public class MissionGUIScript : MonoBehaviour {
 		//清空gui
 		status = GUIStatus.STATUS_END;
 		Control.gameStatus = Control.GAME_STATUS_MAINMENU;
+		Free();
 		Control.menuMenuScript.Init();
 	}
 	
@@ -329,6 +330,7 @@ public class MissionGUIScript : MonoBehaviour {
 		isHaveRewardReceive = false;
 		status = GUIStatus.STATUS_END;
 		Control.gameStatus = Control.GAME_STATUS_MAINMENU;
+		Free();
 		Control.menuMenuScript.Init();
 	}
 	
